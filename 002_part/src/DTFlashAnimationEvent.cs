@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DTFlashAnimationEvent : DTEvent {
+	
+	private string		m_szEventType;
+	   
+	virtual public void Init(string szName, string szEventType) {
+		base.Init(szName);
+		m_szEventType = szEventType;
+	}
+	
+	virtual public string GetEventType() {
+		return m_szEventType;
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class DTFlashAnimationKeyFrame : ScriptableObject {
+
+	public float	m_fTime;
+	public string	m_szObjectName;
+	public float	m_fPosX;
+	public float	m_fPosY;
+	public float	m_fRot;
+	public float	m_fScaleX;
+	public float	m_fScaleY;
+	public float	m_fAlpha;
+
+	public List<object>	m_Events;
+	   
+	public DTFlashAnimationKeyFrame() {
+		m_szObjectName = string.Empty;
+	}
+}

@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[Serializable()]
+public class GameButton : DTMonoBehaviour {
+	public string m_Text;
+	public AudioClip m_Sound;
+	
+	[NonSerialized]
+	public Vector3 m_vLocation;
+}

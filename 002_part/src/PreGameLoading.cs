@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[Serializable()]
+public class PreGameLoading : MonoBehaviour {
+	public string m_szSceneToGo;
+	/// <summary>
+	/// Private variables
+	/// </summary>
+	private bool m_bGoToGame;
+	
+	/// <summary>
+	/// Shitty and hacktastic game loading, but hey, at least it works.
+	/// </summary>
+	public virtual void Update() {
+		if ( m_bGoToGame )
+			Application.LoadLevel(m_szSceneToGo);
+		m_bGoToGame = !m_bGoToGame;
+	}
+}
