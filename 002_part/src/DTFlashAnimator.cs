@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 
 [Serializable]
@@ -53,7 +52,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		m_CurrentAnim = (DTFlashAnimation)ScriptableObject.CreateInstance(typeof(DTFlashAnimation));
 	}
 
-	public override void InitAnimatedParts()
+	public virtual void InitAnimatedParts()
 	{
 		m_NamedParts = new Hashtable();
 		m_AllNamedParts = new List<object>();
@@ -66,7 +65,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		m_AnimEndedEvent.Init(Event_AnimEnded);
 	}
 
-	public override void AddParts(Transform parts)
+	public virtual void AddParts(Transform parts)
 	{
 		string szName;
 		{
@@ -102,7 +101,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 
-	public override void RemoveParts(List<object> parts, bool bDestroy)
+	public virtual void RemoveParts(List<object> parts, bool bDestroy)
 	{
 		for (int iParts = 0; iParts < parts.Count; iParts++)
 		{
@@ -140,7 +139,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 			StartDefaultAnim();
 	}
 
-	public override void StartDefaultAnim()
+	public virtual void StartDefaultAnim()
 	{
 		if (m_szDefaultAnim != string.Empty)
 		{
@@ -151,17 +150,17 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 
-	public override void AddAnimation(string szAnimName, List<string> trackDatas)
+	public virtual void AddAnimation(string szAnimName, List<string> trackDatas)
 	{
 		m_Anims.Add(szAnimName, trackDatas);
 	}
 
-	public override string GetCurrentAnim()
+	public virtual string GetCurrentAnim()
 	{
 		return m_szCurrentAnim;
 	}
 
-	public override void PlayAnim(string szName)
+	public virtual void PlayAnim(string szName)
 	{
 		if (!gameObject.activeSelf)
 		{
@@ -175,7 +174,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 
-	public override void PlayAnimFromData(string szName, List<object> animData)
+	public virtual void PlayAnimFromData(string szName, List<object> animData)
 	{
 		if (!gameObject.activeSelf)
 		{
@@ -196,18 +195,18 @@ public class DTFlashAnimator : DTMonoBehaviour
 		m_bPlaying = true;
 	}
 
-	public override void StopAnim()
+	public virtual void StopAnim()
 	{
 		m_bPlaying = false;
 		m_bAnimChanged = true;
 	}
 
-	public override void StopAnimRecursively()
+	public virtual void StopAnimRecursively()
 	{
 		StopAnimRecursively(transform);
 	}
 
-	public override void StopAnimRecursively(Transform transform)
+	public virtual void StopAnimRecursively(Transform transform)
 	{
 		DTFlashAnimator animator = transform.GetComponent(typeof(DTFlashAnimator)) as DTFlashAnimator;
 		if (animator)
@@ -221,12 +220,12 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 
-	public override void ResetAnimRecursively()
+	public virtual void ResetAnimRecursively()
 	{
 		ResetAnimRecursively(transform);
 	}
 
-	public override void ResetAnimRecursively(Transform transform)
+	public virtual void ResetAnimRecursively(Transform transform)
 	{
 		DTFlashAnimator animator = transform.GetComponent(typeof(DTFlashAnimator)) as DTFlashAnimator;
 		if (animator)
@@ -240,12 +239,12 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 
-	public override void ResumeAnim()
+	public virtual void ResumeAnim()
 	{
 		m_bPlaying = true;
 	}
 
-	public override void ResetAnim()
+	public virtual void ResetAnim()
 	{
 		DTFlashAnimationKeyFrame keyFrame = null;
 
@@ -274,7 +273,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 
-	public override void TriggerInitialEvents()
+	public virtual void TriggerInitialEvents()
 	{
 		int iNumTracks = m_CurrentAnim.m_Tracks.Count;
 		for (int i = 0; i < iNumTracks; i++)
@@ -326,7 +325,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 
-	public override void UpdateAnimationForward()
+	public virtual void UpdateAnimationForward()
 	{
 		int j;
 		string szEventName = null;
@@ -395,7 +394,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 
-	public override void UpdateParts()
+	public virtual void UpdateParts()
 	{
 		m_ActiveParts.Clear();
 
@@ -491,7 +490,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 
-	public override void SetDrawLayerRecursively(Transform parent, int iDrawLayer, int iDepth)
+	public virtual void SetDrawLayerRecursively(Transform parent, int iDrawLayer, int iDepth)
 	{
 		PackedSprite spt = parent.GetComponent(typeof(PackedSprite)) as PackedSprite;
 		if (spt && spt.@managed && spt.manager)
@@ -513,7 +512,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 
-	public override Vector2 GetPosition(DTFlashAnimationTrack track)
+	public virtual Vector2 GetPosition(DTFlashAnimationTrack track)
 	{
 		Vector2 vPosition =
 				(!track.m_NextFrame ||
@@ -526,7 +525,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		return vPosition;
 	}
 
-	public override float GetRotation(DTFlashAnimationTrack track)
+	public virtual float GetRotation(DTFlashAnimationTrack track)
 	{
 		float fRotation =
 				(!track.m_NextFrame ||
@@ -537,7 +536,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		return fRotation;
 	}
 
-	public override Vector2 GetScale(DTFlashAnimationTrack track)
+	public virtual Vector2 GetScale(DTFlashAnimationTrack track)
 	{
 		Vector2 vScale =
 				(!track.m_NextFrame ||
@@ -550,7 +549,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		return vScale;
 	}
 
-	public override float GetAlpha(DTFlashAnimationTrack track)
+	public virtual float GetAlpha(DTFlashAnimationTrack track)
 	{
 		float fAlpha =
 				(!track.m_NextFrame ||
@@ -561,13 +560,13 @@ public class DTFlashAnimator : DTMonoBehaviour
 		return fAlpha;
 	}
 
-	public override void DispatchAnimEvent(string szEvent)
+	public virtual void DispatchAnimEvent(string szEvent)
 	{
 		m_AnimEvent.Init(DTFlashAnimator.Event_AnimEvent, szEvent);
 		DispatchEvent(m_AnimEvent);
 	}
 
-	public override void SetAlphaRecursively(DTFlashAnimationPart partObject, float fAlpha)
+	public virtual void SetAlphaRecursively(DTFlashAnimationPart partObject, float fAlpha)
 	{
 	}
 }

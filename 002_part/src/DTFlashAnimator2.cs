@@ -50,7 +50,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         InitAnimatedParts();
         m_CurrentAnim = (DTFlashAnimation2)ScriptableObject.CreateInstance(typeof(DTFlashAnimation2));
     }
-    public override void InitAnimatedParts()
+    public virtual void InitAnimatedParts()
     {
         m_NamedParts = new Hashtable();
         m_AllNamedParts = new List<object>();
@@ -61,7 +61,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         m_AnimEndedEvent = new DTEvent();
         m_AnimEndedEvent.Init(Event_AnimEnded);
     }
-    public override void AddParts(Transform parts)
+    public virtual void AddParts(Transform parts)
     {
         foreach (Transform part in parts)
         {
@@ -86,7 +86,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             if (part.parent != m_Parts) part.parent = m_Parts;
         }
     }
-    public override void RemoveParts(List<object> parts, bool bDestroy)
+    public virtual void RemoveParts(List<object> parts, bool bDestroy)
     {
         for (int i = 0; i < parts.Count; i++)
         {
@@ -114,21 +114,21 @@ public class DTFlashAnimator2 : DTMonoBehaviour
     {
         StartDefaultAnim();
     }
-    public override void StartDefaultAnim()
+    public virtual void StartDefaultAnim()
     {
         if (m_szDefaultAnim != string.Empty)
             if (m_Anims.ContainsKey(m_szDefaultAnim)) PlayAnim(m_szDefaultAnim);
             else Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this, ": The default animation "), m_szDefaultAnim), " was not found."));
     }
-    public override void AddAnimation(string szAnimName, List<string> trackDatas)
+    public virtual void AddAnimation(string szAnimName, List<string> trackDatas)
     {
         m_Anims.Add(szAnimName, trackDatas);
     }
-    public override string GetCurrentAnim()
+    public virtual string GetCurrentAnim()
     {
         return m_szCurrentAnim;
     }
-    public override void PlayAnim(string szName)
+    public virtual void PlayAnim(string szName)
     {
         if (!gameObject.activeSelf) return;
         if (m_Anims.ContainsKey(szName))
@@ -144,7 +144,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
         else Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this, ": The animation "), szName), " was not found."));
     }
-    public override void PlayAnimFromData(string szName, List<object> animData)
+    public virtual void PlayAnimFromData(string szName, List<object> animData)
     {
         if (!gameObject.activeSelf) return;
         m_szCurrentAnim = szName;
@@ -155,16 +155,16 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         m_bAnimChanged = true;
         m_bPlaying = true;
     }
-    public override void StopAnim()
+    public virtual void StopAnim()
     {
         m_bPlaying = false;
         m_bAnimChanged = true;
     }
-    public override void StopAnimRecursively()
+    public virtual void StopAnimRecursively()
     {
         StopAnimRecursively(transform);
     }
-    public override void StopAnimRecursively(Transform transform)
+    public virtual void StopAnimRecursively(Transform transform)
     {
         DTFlashAnimator2 animator = transform.GetComponent(typeof(DTFlashAnimator2)) as DTFlashAnimator2;
         if (animator) animator.StopAnim();
@@ -173,11 +173,11 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             StopAnimRecursively(child);
         }
     }
-    public override void ResetAnimRecursively()
+    public virtual void ResetAnimRecursively()
     {
         ResetAnimRecursively(transform);
     }
-    public override void ResetAnimRecursively(Transform transform)
+    public virtual void ResetAnimRecursively(Transform transform)
     {
         DTFlashAnimator2 animator = transform.GetComponent(typeof(DTFlashAnimator2)) as DTFlashAnimator2;
         if (animator) animator.ResetAnim();
@@ -186,7 +186,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             ResetAnimRecursively(child);
         }
     }
-    public override void ResetAnim()
+    public virtual void ResetAnim()
     {
         m_fCummulativeTime = 0;
         m_fTime = 0;
@@ -211,7 +211,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             }
         }
     }
-    public override void TriggerInitialEvents()
+    public virtual void TriggerInitialEvents()
     {
         int iTrackCount = m_CurrentAnim.m_Tracks.Count;
         for (int iTrack = 0; iTrack < iTrackCount; iTrack++)
@@ -251,7 +251,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             if (!m_bAnimChanged) UpdateParts();
         }
     }
-    public override void UpdateAnimationForward()
+    public virtual void UpdateAnimationForward()
     {
         int iTrackCount = m_CurrentAnim.m_Tracks.Count;
         for (int iTrack = 0; iTrack < iTrackCount; iTrack++)
@@ -298,7 +298,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             }
         }
     }
-    public override void UpdateParts()
+    public virtual void UpdateParts()
     {
         m_ActiveParts.Clear();
         int iTrackCount = m_CurrentAnim.m_Tracks.Count;
@@ -384,7 +384,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             }
         }
     }
-    public override Vector2 GetPosition(DTFlashAnimationTrack2 track)
+    public virtual Vector2 GetPosition(DTFlashAnimationTrack2 track)
     {
         Vector2 position;
         if (!track.m_NextFrame || track.m_NextFrame.m_szObjectName == string.Empty || !track.m_CurrentFrame.m_bTween) position = new Vector2(track.m_CurrentFrame.m_fPosX, track.m_CurrentFrame.m_fPosY);
@@ -395,7 +395,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
         return position;
     }
-    public override float GetRotation(DTFlashAnimationTrack2 track)
+    public virtual float GetRotation(DTFlashAnimationTrack2 track)
     {
         float fRotation;
         if (!track.m_NextFrame || track.m_NextFrame.m_szObjectName == string.Empty || !track.m_CurrentFrame.m_bTween) fRotation = track.m_CurrentFrame.m_fRot;
@@ -406,7 +406,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
         return fRotation;
     }
-    public override Vector2 GetScale(DTFlashAnimationTrack2 track)
+    public virtual Vector2 GetScale(DTFlashAnimationTrack2 track)
     {
         Vector2 scale;
         if (!track.m_NextFrame || track.m_NextFrame.m_szObjectName == string.Empty || !track.m_CurrentFrame.m_bTween) scale = new Vector2(track.m_CurrentFrame.m_fScaleX, track.m_CurrentFrame.m_fScaleY);
@@ -417,7 +417,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
         return scale;
     }
-    public override float GetAlpha(DTFlashAnimationTrack2 track)
+    public virtual float GetAlpha(DTFlashAnimationTrack2 track)
     {
         float fAlpha;
         if (!track.m_NextFrame || track.m_NextFrame.m_szObjectName == string.Empty || !track.m_CurrentFrame.m_bTween) fAlpha = track.m_CurrentFrame.m_fAlpha;
@@ -428,7 +428,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
         return fAlpha;
     }
-    public override float GetBrightness(DTFlashAnimationTrack2 track)
+    public virtual float GetBrightness(DTFlashAnimationTrack2 track)
     {
         float fBrightness;
         if (!track.m_NextFrame || track.m_NextFrame.m_szObjectName == string.Empty || !track.m_CurrentFrame.m_bTween) fBrightness = track.m_CurrentFrame.m_fBrightness;
@@ -439,21 +439,21 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
         return fBrightness;
     }
-    public override Vector2 GetTransform(DTFlashAnimationTrack2 track)
+    public virtual Vector2 GetTransform(DTFlashAnimationTrack2 track)
     {
         return new Vector2(track.m_CurrentFrame.m_fTransformX, track.m_CurrentFrame.m_fTransformY);
     }
-    public override void DispatchAnimEvent(string szEvent)
+    public virtual void DispatchAnimEvent(string szEvent)
     {
         m_AnimEvent.Init(Event_AnimEvent, szEvent);
         DispatchEvent(m_AnimEvent);
     }
-    public override void SetColor(DTFlashAnimationPart2 partObject, Color color)
+    public virtual void SetColor(DTFlashAnimationPart2 partObject, Color color)
     {
         partObject.m_Color = color / 100f;
         UpdateColorRecursively(partObject);
     }
-    public override void UpdateColorRecursively(DTFlashAnimationPart2 partObject)
+    public virtual void UpdateColorRecursively(DTFlashAnimationPart2 partObject)
     {
         if (partObject.m_Renderer)
         {
@@ -471,7 +471,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             if (childPart) UpdateColorRecursively(childPart);
         }
     }
-    public override Color GetHierarchicColor(DTFlashAnimationPart2 partObject)
+    public virtual Color GetHierarchicColor(DTFlashAnimationPart2 partObject)
     {
         Color color = partObject.m_Color;
         if (partObject.transform.parent && partObject.transform.parent.parent)
