@@ -15,7 +15,7 @@ public class DTFlashAnimationPart : MonoBehaviour {
 	[System.NonSerializedAttribute()]
 	public float	m_fAlpha;
 	
-	List<object>	m_Hierarchy;
+	public List<object>	m_Hierarchy;
 
 	public DTFlashAnimationPart() {
 		m_fAlpha = 1f;

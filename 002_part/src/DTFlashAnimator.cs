@@ -152,7 +152,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 
 	public virtual void AddAnimation(string szAnimName, List<string> trackDatas)
 	{
-		m_Anims.Add(szAnimName, trackDatas);
+		m_Anims.Add(szAnimName, new List<object>(trackDatas));
 	}
 
 	public virtual string GetCurrentAnim()
@@ -568,5 +568,16 @@ public class DTFlashAnimator : DTMonoBehaviour
 
 	public virtual void SetAlphaRecursively(DTFlashAnimationPart partObject, float fAlpha)
 	{
+		// the alpha of the data is a percentage
+		partObject.m_fAlpha = fAlpha / 100;
+		foreach (GameObject each in partObject.m_Hierarchy)
+		{
+			if (each.renderer)
+			{
+				Color color = each.renderer.material.color;
+				color.a = partObject.m_fAlpha;
+				each.renderer.material.color = color;
+			}
+		}
 	}
 }
