@@ -9,7 +9,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
 	}
 
 	public enum KeyCode { Escape }
@@ -102,7 +101,6 @@ namespace UnityEngine
 			m_iFrame++;
 			m_dTime += seconds;
 			Time.deltaTime = seconds;
-			Time.time = (float)m_dTime;
 			m_Keys = m_NextKeys;
 			m_NextKeys = new HashSet<KeyCode>();
 
@@ -153,7 +151,6 @@ namespace UnityEngine
 			m_dTime = 0;
 			m_iFrame = 0;
 			Time.deltaTime = 0;
-			Time.time = 0;
 			Application.loadedLevelName = null;
 			QuitAsked = false;
 		}
