@@ -74,6 +74,7 @@ public class AnimationTests : WorldTest
 		GameObject holding = Scene(false, Walk);
 		Animator(holding).m_bLoopAnim = false;
 		Recorder recorder = looping.AddComponent<Recorder>();
+		Recorder held = holding.AddComponent<Recorder>();
 		Engine.Frame(0);
 		Frames(29.5f);
 		Assert.Equal(new[] { "start", "step", "ended", "start" }, recorder.m_Events);
@@ -82,6 +83,8 @@ public class AnimationTests : WorldTest
 		Frames(1);
 		Assert.Equal(0.3f, Part(holding, "body").transform.localPosition.x, 4);
 		Assert.True(Part(holding, "zombie_head").activeSelf);
+		Frames(3);
+		Assert.Equal(new[] { "start", "step", "ended" }, held.m_Events);
 	}
 
 	[Fact]
@@ -139,6 +142,11 @@ public class AnimationTests : WorldTest
 		Assert.Equal(0.02f, body.m_Sprite.m_vOffset.y, 4);
 		Assert.Equal(0.05f, body.transform.localPosition.x, 4);
 		Assert.Equal(0, Part(scene, "arm").transform.localPosition.x);
+		((DTFlashAnimator2)scene.GetComponent(typeof(DTFlashAnimator2))).m_bLoopAnim = false;
+		Recorder recorder = scene.AddComponent<Recorder>();
+		Frames(26);
+		Frames(1);
+		Assert.Equal(new[] { "ended" }, recorder.m_Events);
 	}
 
 	[Fact]

@@ -306,6 +306,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 
 			if (m_fTime >= m_CurrentAnim.m_fDuration)
 			{
+				m_bPlaying = m_bLoopAnim;
 				DispatchEvent(m_AnimEndedEvent);
 
 				if (!m_bAnimChanged && m_bLoopAnim)

@@ -238,6 +238,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             UpdateAnimationForward();
             if (!(m_fTime < m_CurrentAnim.m_fDuration))
             {
+                m_bPlaying = m_bLoopAnim;
                 DispatchEvent(m_AnimEndedEvent);
                 if (!m_bAnimChanged && m_bLoopAnim)
                 {
