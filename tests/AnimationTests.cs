@@ -144,6 +144,7 @@ public class AnimationTests : WorldTest
 		Assert.Equal(0, Part(scene, "arm").transform.localPosition.x);
 		((DTFlashAnimator2)scene.GetComponent(typeof(DTFlashAnimator2))).m_bLoopAnim = false;
 		Recorder recorder = scene.AddComponent<Recorder>();
+		// its end, then a frame past it: a held animation tells its end once
 		Frames(26);
 		Frames(1);
 		Assert.Equal(new[] { "ended" }, recorder.m_Events);
