@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 
@@ -79,7 +78,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 				while (m_NamedParts.ContainsKey(szActualName))
 				{
 					iDuplicateNumber += 1;
-					szActualName = RuntimeServices.op_Addition(RuntimeServices.op_Addition(szName, "_"), iDuplicateNumber);
+					szActualName = szName + "_" + iDuplicateNumber;
 				}
 				m_NamedParts[szActualName] = part.gameObject.GetComponent(typeof(DTFlashAnimationPart)) as DTFlashAnimationPart;
 				m_AllNamedParts.Add(szActualName);
@@ -412,7 +411,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 				while (part != null && m_ActiveParts.ContainsKey(szTarget))
 				{
 					iDuplicateNumber += 1;
-					szTarget = RuntimeServices.op_Addition(RuntimeServices.op_Addition(szActualName, "_"), iDuplicateNumber);
+					szTarget = szActualName + "_" + iDuplicateNumber;
 					part = m_NamedParts[szTarget] as DTFlashAnimationPart;
 				}
 

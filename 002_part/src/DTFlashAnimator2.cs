@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -118,7 +117,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
     {
         if (m_szDefaultAnim != string.Empty)
             if (m_Anims.ContainsKey(m_szDefaultAnim)) PlayAnim(m_szDefaultAnim);
-            else Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this, ": The default animation "), m_szDefaultAnim), " was not found."));
+            else Debug.LogWarning(this + ": The default animation " + m_szDefaultAnim + " was not found.");
     }
     public virtual void AddAnimation(string szAnimName, List<string> trackDatas)
     {
@@ -142,7 +141,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             }
             PlayAnimFromData(szName, animData);
         }
-        else Debug.LogWarning(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this, ": The animation "), szName), " was not found."));
+        else Debug.LogWarning(this + ": The animation " + szName + " was not found.");
     }
     public virtual void PlayAnimFromData(string szName, List<object> animData)
     {
