@@ -75,10 +75,8 @@ public class DTFlashAnimation : ScriptableObject {
 					//if there is still element left, store the event information
 					if( iElemIdx < iElemCount ) {
 						kKeyFrame.m_Events = new List<object>();
-						string	szEvt;
 						for( ; iElemIdx < iElemCount; ++iElemIdx ) {
-							szEvt = arSplits[iElemIdx] as string;
-							kKeyFrame.m_Events.Add( szEvt );
+							kKeyFrame.m_Events.Add( arSplits[iElemIdx] );
 						}
 					}
 				}

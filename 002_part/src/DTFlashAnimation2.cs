@@ -70,16 +70,14 @@ public class DTFlashAnimation2 : ScriptableObject {
 						kKeyFrame.m_fScaleY = System.Single.Parse( arSplits[iElemIdx++], CultureInfo.InvariantCulture );
 						kKeyFrame.m_fAlpha = System.Single.Parse( arSplits[iElemIdx++], CultureInfo.InvariantCulture );
 						kKeyFrame.m_fBrightness = System.Single.Parse( arSplits[iElemIdx++], CultureInfo.InvariantCulture );
-						kKeyFrame.m_bTween = System.Single.Parse( arSplits[iElemIdx++], CultureInfo.InvariantCulture ) == 0 ? false : true;
+						kKeyFrame.m_bTween = System.Single.Parse( arSplits[iElemIdx++], CultureInfo.InvariantCulture ) != 0;
 					}
 
 					//if there is still element left, store the event information
 					if( iElemIdx < iElemCount ) {
 						kKeyFrame.m_Events = new List<object>();
-						string	szEvt;
 						for( ; iElemIdx < iElemCount; ++iElemIdx ) {
-							szEvt = arSplits[iElemIdx] as string;
-							kKeyFrame.m_Events.Add( szEvt );
+							kKeyFrame.m_Events.Add( arSplits[iElemIdx] );
 						}
 					}
 				}

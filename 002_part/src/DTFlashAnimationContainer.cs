@@ -31,7 +31,7 @@ public class DTFlashAnimationContainer : DTMonoBehaviour {
 			kAnim = ( m_Anims[szAnimName] as List<object> );
 		}
 		else {
-			Debug.LogWarning(((object)this)+": The default animation "+szAnimName+" was not found.");
+			Debug.LogWarning(this+": The default animation "+szAnimName+" was not found.");
 			kAnim = null;
 		}
 		

@@ -33,10 +33,8 @@ public class DTFlashAnimationPart : MonoBehaviour {
 	
 	virtual public void StoreHierarchy(List<object> hierarchy, Transform transform) {
 		m_Hierarchy.Add( transform.gameObject );
-		Transform	kChild;
-		foreach( Transform each in transform ) {
-			kChild = each as Transform;
-			StoreHierarchy( hierarchy, kChild );
+		foreach( Transform child in transform ) {
+			StoreHierarchy( hierarchy, child );
 		}
 	}
 }

@@ -295,9 +295,9 @@ public class DTFlashAnimator : DTMonoBehaviour
 
 		if (m_CurrentAnim && m_bPlaying)
 		{
-			double deltaTime = Time.deltaTime * m_fAnimationSpeed;
+			float deltaTime = Time.deltaTime * m_fAnimationSpeed;
 
-			m_fCummulativeTime = (float)(m_fCummulativeTime + deltaTime);
+			m_fCummulativeTime += deltaTime;
 			m_fTime = Mathf.Ceil(m_fCummulativeTime / .033333335f);
 
 			// if the end, back to start
@@ -327,9 +327,6 @@ public class DTFlashAnimator : DTMonoBehaviour
 
 	public virtual void UpdateAnimationForward()
 	{
-		int j;
-		string szEventName = null;
-
 		int iNumTracks = m_CurrentAnim.m_Tracks.Count;
 		for (int i = 0; i < iNumTracks; i++)
 		{
@@ -346,11 +343,9 @@ public class DTFlashAnimator : DTMonoBehaviour
 
 					if (track.m_CurrentFrame.m_Events != null && track.m_CurrentFrame.m_Events.Count > 0)
 					{
-				j = 0;
-						for (; j < track.m_CurrentFrame.m_Events.Count; j++)
+						for (int j = 0; j < track.m_CurrentFrame.m_Events.Count; j++)
 						{
-							szEventName = track.m_CurrentFrame.m_Events[j] as string;
-							DispatchAnimEvent(szEventName);
+							DispatchAnimEvent(track.m_CurrentFrame.m_Events[j] as string);
 							if (m_bAnimChanged) return;
 						}
 					}
@@ -382,11 +377,9 @@ public class DTFlashAnimator : DTMonoBehaviour
 				// frame event
 				if (track.m_CurrentFrame.m_Events != null && track.m_CurrentFrame.m_Events.Count > 0)
 				{
-			j = 0;
-					for (; j < track.m_CurrentFrame.m_Events.Count; j++)
+					for (int j = 0; j < track.m_CurrentFrame.m_Events.Count; j++)
 					{
-						szEventName = track.m_CurrentFrame.m_Events[j] as string;
-						DispatchAnimEvent(szEventName);
+						DispatchAnimEvent(track.m_CurrentFrame.m_Events[j] as string);
 						if (m_bAnimChanged) return;
 					}
 				}
@@ -446,27 +439,18 @@ public class DTFlashAnimator : DTMonoBehaviour
 					Vector2 vScale = GetScale(track);
 					float fAlpha = GetAlpha(track);
 
-					float x = vPosition.x * (m_fFlashToUnityScale / 1000);
 					Vector3 localPosition = part.m_Transform.localPosition;
-					localPosition.x = x;
-					part.m_Transform.localPosition = localPosition;
-					float y = vPosition.y * (m_fFlashToUnityScale / 1000);
-					localPosition = part.m_Transform.localPosition;
-					localPosition.y = y;
+					localPosition.x = vPosition.x * (m_fFlashToUnityScale / 1000);
+					localPosition.y = vPosition.y * (m_fFlashToUnityScale / 1000);
 					part.m_Transform.localPosition = localPosition;
 
-					Vector3 euler = new Vector3(0, 0, fRotation);
 					Quaternion rotation = part.m_Transform.localRotation;
-					rotation.eulerAngles = euler;
+					rotation.eulerAngles = new Vector3(0, 0, fRotation);
 					part.m_Transform.localRotation = rotation;
 
-					x = vScale.x;
 					Vector3 localScale = part.m_Transform.localScale;
-					localScale.x = x;
-					part.m_Transform.localScale = localScale;
-					y = vScale.y;
-					localScale = part.m_Transform.localScale;
-					localScale.y = y;
+					localScale.x = vScale.x;
+					localScale.y = vScale.y;
 					part.m_Transform.localScale = localScale;
 
 					SetAlphaRecursively(part, fAlpha);
@@ -493,7 +477,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 	public virtual void SetDrawLayerRecursively(Transform parent, int iDrawLayer, int iDepth)
 	{
 		PackedSprite spt = parent.GetComponent(typeof(PackedSprite)) as PackedSprite;
-		if (spt && spt.@managed && spt.manager)
+		if (spt && spt.managed && spt.manager)
 		{
 			spt.SetDrawLayer(iDrawLayer);
 		}

@@ -230,12 +230,12 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         m_bAnimChanged = false;
         if (m_CurrentAnim && m_bPlaying)
         {
-            double dDeltaTime = Time.deltaTime * m_fAnimationSpeed;
+            float fDeltaTime = Time.deltaTime * m_fAnimationSpeed;
             if (m_SyncSound && m_SyncSound.isPlaying) m_fCummulativeTime = m_SyncSound.time;
-            else m_fCummulativeTime = (float)(m_fCummulativeTime + dDeltaTime);
+            else m_fCummulativeTime += fDeltaTime;
             m_fTime = Mathf.Ceil(m_fCummulativeTime / 0.0333333351f);
             UpdateAnimationForward();
-            if (!(m_fTime < m_CurrentAnim.m_fDuration))
+            if (m_fTime >= m_CurrentAnim.m_fDuration)
             {
                 m_bPlaying = m_bLoopAnim;
                 DispatchEvent(m_AnimEndedEvent);
@@ -260,7 +260,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             if (!track.m_CurrentFrame)
             {
                 DTFlashAnimationKeyFrame2 firstFrame = track.m_KeyFrames[0] as DTFlashAnimationKeyFrame2;
-                if (!(m_fTime < firstFrame.m_fTime))
+                if (m_fTime >= firstFrame.m_fTime)
                 {
                     track.m_iCurrentFrame = 0;
                     track.m_CurrentFrame = firstFrame;

@@ -84,8 +84,6 @@ public class Game : DTMonoBehaviour {
 		// Shrink, and reveal
 		Vector3 scale = m_Circle.transform.localScale;
 		scale.x = 0.05f;
-		m_Circle.transform.localScale = scale;
-		scale = m_Circle.transform.localScale;
 		scale.y = 0.05f;
 		m_Circle.transform.localScale = scale;
 		iTween.ScaleTo(m_Circle, iTween.Hash("x", 1, "y", 1, "time", 0.5f, "easetype", iTween.EaseType.easeOutQuart));

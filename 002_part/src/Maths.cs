@@ -70,7 +70,7 @@ public class Maths
     
     public static int RandomInt(int iRange)
     {
-        return Mathf.FloorToInt(UnityEngine.Random.value * (float)iRange);
+        return Mathf.FloorToInt(UnityEngine.Random.value * iRange);
     }
     
     public static float Clamp(float fNumber, float fMin, float fMax)
