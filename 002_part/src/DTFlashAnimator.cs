@@ -66,27 +66,24 @@ public class DTFlashAnimator : DTMonoBehaviour
 
 	public virtual void AddParts(Transform parts)
 	{
-		string szName;
+		foreach (Transform part in parts)
 		{
-			foreach (Transform part in parts)
+			string szName = part.gameObject.name;
+
+			// part names can be duplicated, renaming named parts
+			string szActualName = szName;
+			int iDuplicateNumber = 1;
+			while (m_NamedParts.ContainsKey(szActualName))
 			{
-				szName = part.gameObject.name;
-
-				// part names can be duplicated, renaming named parts
-				string szActualName = szName;
-				int iDuplicateNumber = 1;
-				while (m_NamedParts.ContainsKey(szActualName))
-				{
-					iDuplicateNumber += 1;
-					szActualName = szName + "_" + iDuplicateNumber;
-				}
-				m_NamedParts[szActualName] = part.gameObject.GetComponent(typeof(DTFlashAnimationPart)) as DTFlashAnimationPart;
-				m_AllNamedParts.Add(szActualName);
-				m_AllParts.Add(part);
-
-				// move parts out of sight by default
-				part.position = new Vector3(-9999, part.position.y, part.position.z);
+				iDuplicateNumber += 1;
+				szActualName = szName + "_" + iDuplicateNumber;
 			}
+			m_NamedParts[szActualName] = part.gameObject.GetComponent(typeof(DTFlashAnimationPart)) as DTFlashAnimationPart;
+			m_AllNamedParts.Add(szActualName);
+			m_AllParts.Add(part);
+
+			// move parts out of sight by default
+			part.position = new Vector3(-9999, part.position.y, part.position.z);
 		}
 
 		// define parent part for all parts that are not a child already
@@ -465,10 +462,10 @@ public class DTFlashAnimator : DTMonoBehaviour
 			string szName = m_AllNamedParts[i] as string;
 			if (!m_ActiveParts.ContainsKey(szName))
 			{
-				DTFlashAnimationPart name = m_NamedParts[szName] as DTFlashAnimationPart;
-				if (name.gameObject.activeSelf)
+				DTFlashAnimationPart part = m_NamedParts[szName] as DTFlashAnimationPart;
+				if (part.gameObject.activeSelf)
 				{
-					name.gameObject.SetActive(false);
+					part.gameObject.SetActive(false);
 				}
 			}
 		}
